@@ -1,11 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Windows.Data;
 
 using GalaSoft.MvvmLight.Messaging;
+using Microsoft.Win32;
 
 using ZwSoft.ZwCAD.DatabaseServices;
 using ZwSoft.ZwCAD.Geometry;
@@ -489,7 +491,15 @@ namespace ZwGeoCmdsUI.ViewModel
 
 		public void CommandImportCS_Excute(object sender)
 		{
-
+			var dialog = new OpenFileDialog { Filter = "Coordinate system (*.prj)|*.prj" };
+			if (dialog.ShowDialog() == true)
+			{
+				GeoCoordinateSystem csInfo = GeoCoordinateSystem.Create(File.ReadAllText(dialog.FileName));
+				if (csInfo != null)
+				{
+					csInfo.AddToCustomCoordinate();
+				}
+			}
 		}
 
 		#endregion
