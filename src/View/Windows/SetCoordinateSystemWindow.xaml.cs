@@ -13,6 +13,7 @@ namespace ZwGeoCmdsUI.View.Windows
 		{
 			InitializeComponent();
 			Messenger.Default.Register<object>(this, "ScrollTable", item => CSGrid.ScrollIntoView(item));
+			Closed += (sender, e) => Messenger.Default.Unregister(this);
 		}
 
 		private void CSGrid_SelectionChanged(object sender, SelectionChangedEventArgs e)
