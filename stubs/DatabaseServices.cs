@@ -24,8 +24,7 @@ namespace ZwSoft.ZwCAD.DatabaseServices
 
 	public enum OpenMode
 	{
-		ForRead,
-		ForWrite
+		ForRead
 	}
 
 	public struct ObjectId

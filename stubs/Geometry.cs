@@ -33,10 +33,7 @@ namespace ZwSoft.ZwCAD.Runtime
 	{
 		public CommandMethodAttribute(string globalName)
 		{
-			GlobalName = globalName;
 		}
-
-		public string GlobalName { get; }
 	}
 }
 
