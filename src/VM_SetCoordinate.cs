@@ -506,8 +506,8 @@ namespace ZwGeoCmdsUI.ViewModel
 
 		/// <summary>
 		/// Loads every system and selects the first one. If the drawing already has geolocation
-		/// data, that system is selected instead. Errors while reading it are sent as a message so
-		/// that the dialog still opens.
+		/// data, that system is selected instead. Errors while reading it are sent to the window,
+		/// which shows them, and the dialog still opens.
 		/// </summary>
 		public VM_SetCoordinate(bool isSelectCS = false)
 		{
@@ -554,7 +554,7 @@ namespace ZwGeoCmdsUI.ViewModel
 					}
 					catch (Exception ex)
 					{
-						Messenger.Default.Send(ex, ex.Message);
+						Messenger.Default.Send(ex, "ShowError");
 					}
 				}
 
@@ -615,7 +615,7 @@ namespace ZwGeoCmdsUI.ViewModel
 					}
 					catch (Exception ex)
 					{
-						Messenger.Default.Send(ex, ex.Message);
+						Messenger.Default.Send(ex, "ShowError");
 					}
 				}
 

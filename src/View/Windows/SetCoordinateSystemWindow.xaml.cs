@@ -1,3 +1,4 @@
+using System;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -13,6 +14,7 @@ namespace ZwGeoCmdsUI.View.Windows
 		{
 			InitializeComponent();
 			Messenger.Default.Register<object>(this, "ScrollTable", item => CSGrid.ScrollIntoView(item));
+			Messenger.Default.Register<Exception>(this, "ShowError", ex => MessageBox.Show(ex.Message));
 			Closed += (sender, e) => Messenger.Default.Unregister(this);
 		}
 
