@@ -759,24 +759,22 @@ namespace ZwGeoCmdsUI.ViewModel
 			List<GeoCoordinateSystem> geoCSList = new List<GeoCoordinateSystem>();
 			for (int i = 0, count = cat.NumOfCoordinateSystem(); i < count; i++)
 			{
-				GeoCoordinateSystem csInfo = cat.getCoordinateSystemAt(i);
-				geoCSList.Add(csInfo);
+				geoCSList.Add(cat.getCoordinateSystemAt(i));
 			}
 			var groupCSList = from x in geoCSList
 							  group x by x.CatMajor;
 
-			foreach (var xx in groupCSList)
+			foreach (var group in groupCSList)
 			{
 				CoodinateTreeViewModel oneGroup = new CoodinateTreeViewModel();
-				oneGroup.Name = xx.Key;
-				oneGroup.DisplayName = xx.Key;
-				var aa = xx.ToList();
-				foreach (var xxx in aa)
+				oneGroup.Name = group.Key;
+				oneGroup.DisplayName = group.Key;
+				foreach (var csInfo in group)
 				{
 					CoodinateTreeViewModel oneCSInfo = new CoodinateTreeViewModel();
-					oneCSInfo.Name = xxx.Id;
-					oneCSInfo.CSInfo = xxx;
-					oneCSInfo.DisplayName = xxx.Id;
+					oneCSInfo.Name = csInfo.Id;
+					oneCSInfo.CSInfo = csInfo;
+					oneCSInfo.DisplayName = csInfo.Id;
 					oneGroup.Children.Add(oneCSInfo);
 				}
 				result.Add(oneGroup);
