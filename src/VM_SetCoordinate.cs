@@ -311,11 +311,11 @@ namespace ZwGeoCmdsUI.ViewModel
 		{
 			get
 			{
-				return new BaseCommand(CommandNewCSPopup_Excuse);
+				return new BaseCommand(CommandNewCSPopup_Execute);
 			}
 		}
 
-		public void CommandNewCSPopup_Excuse(object sender)
+		public void CommandNewCSPopup_Execute(object sender)
 		{
             ShowPopup = true;
 
@@ -326,7 +326,7 @@ namespace ZwGeoCmdsUI.ViewModel
 		{
 			get
 			{
-				return new BaseCommand(CommandOK_Excute);
+				return new BaseCommand(CommandOK_Execute);
 			}
 		}
 
@@ -335,7 +335,7 @@ namespace ZwGeoCmdsUI.ViewModel
 		/// mode. The drawing units are set first because the new geolocation data copies
 		/// db.Insunits as its horizontal and vertical units.
 		/// </summary>
-		public void CommandOK_Excute(object sender)
+		public void CommandOK_Execute(object sender)
 		{
 			var window = UI as SetCoordinateSystemWindow;
 
@@ -407,11 +407,11 @@ namespace ZwGeoCmdsUI.ViewModel
 		{
 			get
 			{
-				return new BaseCommand(CommandCancel_Excute);
+				return new BaseCommand(CommandCancel_Execute);
 			}
 		}
 
-		public void CommandCancel_Excute(object sender)
+		public void CommandCancel_Execute(object sender)
 		{
 			var window = UI as SetCoordinateSystemWindow;
 			window.DialogResult = false;
@@ -436,7 +436,7 @@ namespace ZwGeoCmdsUI.ViewModel
 		{
 			get
 			{
-				return new BaseCommand(CommandNewCS_Excute);
+				return new BaseCommand(CommandNewCS_Execute);
 			}
 		}
 
@@ -445,7 +445,7 @@ namespace ZwGeoCmdsUI.ViewModel
 		/// any other value starts a projected system from WGS_1984_Web_Mercator_Auxiliary_Sphere.
 		/// If either base system cannot be created, nothing happens.
 		/// </summary>
-		public void CommandNewCS_Excute(object sender)
+		public void CommandNewCS_Execute(object sender)
 		{
 			var csType = sender as string;
 			if (csType == "Geograph")
@@ -485,11 +485,11 @@ namespace ZwGeoCmdsUI.ViewModel
 		{
 			get
 			{
-				return new BaseCommand(CommandImportCS_Excute);
+				return new BaseCommand(CommandImportCS_Execute);
 			}
 		}
 
-		public void CommandImportCS_Excute(object sender)
+		public void CommandImportCS_Execute(object sender)
 		{
 			var dialog = new OpenFileDialog { Filter = "Coordinate system (*.prj)|*.prj" };
 			if (dialog.ShowDialog() == true)
