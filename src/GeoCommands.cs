@@ -16,19 +16,19 @@ namespace ZwGeoCmdsUI
 		public void SetCoordinateSystem()
 		{
 			var vm = new VM_SetCoordinate();
-			InitGeographaCS(vm);
+			InitGeographicCS(vm);
 			vm.ShowModalWindow();
 		}
 
 		/// <summary>
 		/// Fills the list of geographic systems that the projected editor offers.
 		/// </summary>
-		public static void InitGeographaCS(VM_SetCoordinate vm)
+		public static void InitGeographicCS(VM_SetCoordinate vm)
 		{
-			vm.m_listGeographaCS = new List<GeoCoordinateSystem>();
+			vm.m_listGeographicCS = new List<GeoCoordinateSystem>();
 			foreach (var cat in GeoCoordinateSystemCategory.createAll())
 			{
-				vm.InitGeographaCSList(new ObservableCollection<CoodinateTreeViewModel>(vm.ConverCateGoryToTree(cat)));
+				vm.InitGeographicCSList(new ObservableCollection<CoodinateTreeViewModel>(vm.ConvertCategoryToTree(cat)));
 			}
 		}
 	}

@@ -68,7 +68,7 @@ namespace ZwGeoCmdsUI.ViewModel
 		public double SelectLongitude { get; }
 		public double SelectLatitude { get; }
 
-		public List<GeoCoordinateSystem> m_listGeographaCS { get; set; }
+		public List<GeoCoordinateSystem> m_listGeographicCS { get; set; }
 
 		/// <summary>
 		/// Rebuilds the filter from the current type, category, unit and search text, then selects
@@ -468,9 +468,9 @@ namespace ZwGeoCmdsUI.ViewModel
 				GeoCoordinateSystem csInfo = GeoCoordinateSystem.Create(csName);
 				if (csInfo != null)
 				{
-					// The projected editor is given m_listGeographaCS, which must be filled
+					// The projected editor is given m_listGeographicCS, which must be filled
 					// beforehand; this class never assigns it.
-					VM_NewProjCoordinate vm_proj = new VM_NewProjCoordinate(csInfo, m_listGeographaCS);
+					VM_NewProjCoordinate vm_proj = new VM_NewProjCoordinate(csInfo, m_listGeographicCS);
 					bool? result = vm_proj.ShowModalWindow();
 					if (result.Value == true)
 					{
@@ -753,7 +753,7 @@ namespace ZwGeoCmdsUI.ViewModel
 		/// Groups the systems of one category by CatMajor into two-level tree nodes. Leaf nodes
 		/// show the system Id, not its name.
 		/// </summary>
-		public List<CoodinateTreeViewModel> ConverCateGoryToTree(GeoCoordinateSystemCategory cat)
+		public List<CoodinateTreeViewModel> ConvertCategoryToTree(GeoCoordinateSystemCategory cat)
 		{
 			List<CoodinateTreeViewModel> result = new List<CoodinateTreeViewModel>();
 			List<GeoCoordinateSystem> geoCSList = new List<GeoCoordinateSystem>();
@@ -783,21 +783,21 @@ namespace ZwGeoCmdsUI.ViewModel
 		}
 
 		/// <summary>
-		/// Walks the tree recursively and appends every geographic system to m_listGeographaCS,
+		/// Walks the tree recursively and appends every geographic system to m_listGeographicCS,
 		/// which must be non-null. Duplicates are not removed, so calling it twice adds the entries
 		/// twice.
 		/// </summary>
-		public void InitGeographaCSList(ObservableCollection<CoodinateTreeViewModel> node)
+		public void InitGeographicCSList(ObservableCollection<CoodinateTreeViewModel> node)
 		{
 			foreach (var csNode in node)
 			{
 				if (csNode.CSInfo != null && csNode.CSInfo.Type == GeoCSType.kGeographic)
 				{
-					m_listGeographaCS.Add(csNode.CSInfo);
+					m_listGeographicCS.Add(csNode.CSInfo);
 				}
 				if (csNode.Children != null && csNode.Children.Count > 0)
 				{
-					InitGeographaCSList(csNode.Children);
+					InitGeographicCSList(csNode.Children);
 				}
 			}
 		}

@@ -67,11 +67,11 @@ namespace ZwGeoCmdsUI.Tests
 			custom.AddToCustomCoordinate();
 			var vm = NewDialog();
 
-			GeoCommands.InitGeographaCS(vm);
+			GeoCommands.InitGeographicCS(vm);
 
 			Assert.Equal(new[] { "GCS_WGS_1984", "GCS_ETRS_1989", "GCS_North_American_1983", "MY_GCS" },
-				vm.m_listGeographaCS.Select(cs => cs.Id));
-			var leaf = vm.ConverCateGoryToTree(GeoCoordinateSystemCategory.createAll().Last()).Single().Children.Single();
+				vm.m_listGeographicCS.Select(cs => cs.Id));
+			var leaf = vm.ConvertCategoryToTree(GeoCoordinateSystemCategory.createAll().Last()).Single().Children.Single();
 			Assert.Equal("MY_GCS", leaf.DisplayName);
 		}
 	}
