@@ -450,8 +450,7 @@ namespace ZwGeoCmdsUI.ViewModel
 			var csType = sender as string;
 			if (csType == "Geograph")
 			{
-				string csName = "GCS_WGS_1984";
-				GeoCoordinateSystem csInfo = GeoCoordinateSystem.Create(csName);
+				GeoCoordinateSystem csInfo = GeoCoordinateSystem.Create("GCS_WGS_1984");
 				if (csInfo != null)
 				{
 					VM_NewGeoCoordinate vm_geo = new VM_NewGeoCoordinate(csInfo);
@@ -464,8 +463,7 @@ namespace ZwGeoCmdsUI.ViewModel
 			}
 			else
 			{
-				string csName = "WGS_1984_Web_Mercator_Auxiliary_Sphere";
-				GeoCoordinateSystem csInfo = GeoCoordinateSystem.Create(csName);
+				GeoCoordinateSystem csInfo = GeoCoordinateSystem.Create("WGS_1984_Web_Mercator_Auxiliary_Sphere");
 				if (csInfo != null)
 				{
 					// The projected editor is given m_listGeographicCS, which must be filled
@@ -536,8 +534,7 @@ namespace ZwGeoCmdsUI.ViewModel
 					try
 					{
 						var geoData = (GeoLocationData)tr.GetObject(geoId, OpenMode.ForRead);
-						string csName = geoData.CoordinateSystem;
-						var csInfo = GeoCoordinateSystem.Create(csName);
+						var csInfo = GeoCoordinateSystem.Create(geoData.CoordinateSystem);
 						if (csInfo != null)
 						{
 							CurrentCSName = csInfo.Name;
@@ -599,8 +596,7 @@ namespace ZwGeoCmdsUI.ViewModel
 					try
 					{
 						var geoData = (GeoLocationData)tr.GetObject(geoId, OpenMode.ForRead);
-						string csName = geoData.CoordinateSystem;
-						var csInfo = GeoCoordinateSystem.Create(csName);
+						var csInfo = GeoCoordinateSystem.Create(geoData.CoordinateSystem);
 						if (csInfo != null)
 						{
 							CurrentCSName = csInfo.Name;
